@@ -28,9 +28,8 @@ namespace FT
             {
                 try
                 {
-                    System.Collections.Specialized.NameValueCollection coll = new NameValueCollection();
                     //Load Form variables into NameValueCollection variable.
-                    coll = Request.Form;
+                    NameValueCollection coll = Request.Form;
 
                     txtAmount.Value = Convert.ToString(coll[1]);
                     txtTxnRefNo.Value = Convert.ToString(coll[0]);
